@@ -70,7 +70,8 @@ public void  Optimize()
 				quadlist[j].AddToMesh(listVerts, listTri, listNormals,listColors,listUV); 
 			}
 		}
-		// Vertices go in before triangles so the new indices are in range.
+		// Clearing drops the old triangles, so a smaller vertex set is accepted.
+		mesh.Clear();
 		mesh.vertices = listVerts.ToArray();
 		mesh.triangles = listTri.ToArray();
 		mesh.normals = listNormals.ToArray();

@@ -27,8 +27,10 @@ public class VoxQuadOrganizerTests
 		{
 			Scene.Cell(x, 0, -20, VoxCell.FlagTop).ConvertToQuads(organizer);
 		}
-		organizer.Optimize();
 		Mesh mesh = new Mesh();
+		organizer.ConvertToMesh(mesh);
+		Assert.Equal(12, mesh.vertexCount);
+		organizer.Optimize();
 		organizer.ConvertToMesh(mesh);
 		Assert.Equal(4, mesh.vertexCount);
 		Assert.Equal(6, mesh.triangles.Length);

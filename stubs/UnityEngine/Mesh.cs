@@ -8,8 +8,26 @@ namespace UnityEngine
 	public class Mesh
 	{
 		private int[] _triangles = new int[0];
+		private Vector3[] _vertices = new Vector3[0];
 
-		public Vector3[] vertices { get; set; } = new Vector3[0];
+		/// <summary>
+		/// Refuses fewer vertices than the triangles refer to, as the engine does.
+		/// </summary>
+		public Vector3[] vertices
+		{
+			get { return _vertices; }
+			set
+			{
+				foreach( int index in _triangles )
+				{
+					if( index >= value.Length )
+					{
+						throw new ArgumentException("Triangle index " + index + " is out of range of " + value.Length + " vertices.");
+					}
+				}
+				_vertices = value;
+			}
+		}
 		public Vector3[] normals { get; set; } = new Vector3[0];
 		public Color[] colors { get; set; } = new Color[0];
 		public Vector2[] uv { get; set; } = new Vector2[0];
@@ -36,8 +54,8 @@ namespace UnityEngine
 
 		public void Clear()
 		{
-			vertices = new Vector3[0];
 			_triangles = new int[0];
+			_vertices = new Vector3[0];
 			normals = new Vector3[0];
 			colors = new Color[0];
 			uv = new Vector2[0];
