@@ -18,13 +18,7 @@ namespace UnityEngine
 			get { return _vertices; }
 			set
 			{
-				foreach( int index in _triangles )
-				{
-					if( index >= value.Length )
-					{
-						throw new ArgumentException("Triangle index " + index + " is out of range of " + value.Length + " vertices.");
-					}
-				}
+				CheckInRange(_triangles, value.Length);
 				_vertices = value;
 			}
 		}
@@ -41,14 +35,19 @@ namespace UnityEngine
 			get { return _triangles; }
 			set
 			{
-				foreach( int index in value )
-				{
-					if( index < 0 || index >= vertices.Length )
-					{
-						throw new ArgumentException("Triangle index " + index + " is out of range of " + vertices.Length + " vertices.");
-					}
-				}
+				CheckInRange(value, vertices.Length);
 				_triangles = value;
+			}
+		}
+
+		private static void CheckInRange(int[] triangles, int vertexCount)
+		{
+			foreach( int index in triangles )
+			{
+				if( index < 0 || index >= vertexCount )
+				{
+					throw new ArgumentException("Triangle index " + index + " is out of range of " + vertexCount + " vertices.");
+				}
 			}
 		}
 
