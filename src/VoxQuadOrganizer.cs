@@ -36,15 +36,15 @@ public void  Optimize()
 {
 	for(int li = 0; li < _listParitions.Count; ++li)
 	{
-		List<VoxQuad> list1 = _listParitions[li];
-		for( int i = 0; i < list1.Count; ++i )
+		List<VoxQuad> quadlist = _listParitions[li];
+		for( int i = 0; i < quadlist.Count; ++i )
 		{
-			VoxQuad quad = list1[i];
-			for( int j = 0; j < list1.Count; ++j )
+			VoxQuad quad = quadlist[i];
+			for( int j = 0; j < quadlist.Count; ++j )
 			{
-				if( i!=j && quad.PlaneCombine(list1[j]) )
+				if( i!=j && quad.PlaneCombine(quadlist[j]) )
 				{
-					list1.RemoveAt(j);
+					quadlist.RemoveAt(j);
 					if( j<i) --i;
 					j = -1;
 				}
